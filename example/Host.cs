@@ -40,7 +40,7 @@ public static class Host
     public static string Show()
     {
         StringBuilder screen = new StringBuilder("== " + SceneManager.activeSceneName + "\n");
-        foreach (GameObject shown in Shown())
+        foreach (GameObject shown in Objects(true))
         {
             for (Transform above = shown.transform.parent; above != null; above = above.parent)
             {
@@ -68,7 +68,7 @@ public static class Host
     /// </summary>
     public static bool Tap(string nameOrText)
     {
-        foreach (GameObject shown in Shown())
+        foreach (GameObject shown in Objects(true))
         {
             Text text = shown.GetComponentInChildren<Text>();
             if (Tappable(shown) && (shown.name == nameOrText || (text != null && text.text == nameOrText)))
@@ -85,22 +85,20 @@ public static class Host
     /// </summary>
     public static GameObject Find(string name)
     {
-        List<GameObject> all = new List<GameObject>();
-        foreach (GameObject root in SceneManager.rootObjects)
-        {
-            Collect(root, all, false);
-        }
-        return all.Find(o => o.name == name);
+        return Objects(false).Find(o => o.name == name);
     }
 
-    static List<GameObject> Shown()
+    /// <summary>
+    /// The scene's objects, each root followed by its children; only the seen ones when asked.
+    /// </summary>
+    static List<GameObject> Objects(bool seenOnly)
     {
-        List<GameObject> shown = new List<GameObject>();
+        List<GameObject> found = new List<GameObject>();
         foreach (GameObject root in SceneManager.rootObjects)
         {
-            Collect(root, shown, true);
+            Collect(root, found, seenOnly);
         }
-        return shown;
+        return found;
     }
 
     /// <summary>

@@ -45,13 +45,13 @@ namespace UnityEngine
             {
                 return prefab;
             }
-            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+            string folder = Path.GetDirectoryName(Path.Combine(AppContext.BaseDirectory, "Resources", path));
             string name = Path.GetFileName(path);
-            if (!Directory.Exists(Path.GetDirectoryName(file)))
+            if (!Directory.Exists(folder))
             {
                 return null;
             }
-            foreach (string found in Directory.GetFiles(Path.GetDirectoryName(file), name + ".*"))
+            foreach (string found in Directory.GetFiles(folder, name + ".*"))
             {
                 switch (Path.GetExtension(found).ToLowerInvariant())
                 {

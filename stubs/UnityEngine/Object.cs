@@ -281,11 +281,12 @@ namespace UnityEngine
                 foreach (Routine routine in routines.ToArray())
                 {
                     // Coroutines of destroyed objects stop.
-                    if (routine.owner == null || clock >= routine.resumeAt - 1e-9)
+                    bool due = clock >= routine.resumeAt - 1e-9;
+                    if (routine.owner == null || due)
                     {
                         routines.Remove(routine);
                     }
-                    if (routine.owner != null && clock >= routine.resumeAt - 1e-9)
+                    if (routine.owner != null && due)
                     {
                         Step(routine);
                     }

@@ -42,11 +42,12 @@ namespace UnityEngine.SceneManagement
                     Object.Destroy(root);
                 }
             }
-            List<GameObject> before = new List<GameObject>(objects);
+            // New objects are added at the end, so the scene's own start where the list ends now.
+            int first = objects.Count;
             activeSceneName = sceneName;
             build();
             List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-            foreach (GameObject made in objects.FindAll(o => !before.Contains(o)))
+            foreach (GameObject made in objects.GetRange(first, objects.Count - first))
             {
                 foreach (Component component in made.GetComponents())
                 {
