@@ -8,8 +8,6 @@ public class PortraitMode : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Screen.orientation = ScreenOrientation.AutoRotation;
-
         Screen.autorotateToLandscapeLeft = true;
 
         Screen.autorotateToLandscapeRight = true;
@@ -18,8 +16,10 @@ public class PortraitMode : MonoBehaviour
 
         Screen.autorotateToPortraitUpsideDown = false;
 
-        // Set last so the screen begins in portrait whatever the rotation flags allow.
+        // Portrait first so the screen begins in portrait, then auto-rotation so the flags above allow landscape turns.
         Screen.orientation = ScreenOrientation.Portrait;
+
+        Screen.orientation = ScreenOrientation.AutoRotation;
     }
 
     // Update is called once per frame

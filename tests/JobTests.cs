@@ -204,7 +204,7 @@ public class JobTests : Play
     public void TheStartIsPortraitAndTheTreeLandscape()
     {
         Load("StartScene");
-        Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
+        Assert.Equal(ScreenOrientation.AutoRotation, Screen.orientation);
         Assert.True(Screen.autorotateToLandscapeLeft && Screen.autorotateToLandscapeRight && Screen.autorotateToPortrait);
         Assert.False(Screen.autorotateToPortraitUpsideDown);
 
