@@ -410,32 +410,32 @@ public class FamilyTreeCheck : MonoBehaviour
 
         // Stays empty for an unknown ID, and the sentence is still built with the relation word
         // missing.
-        string mypanel = string.Empty;
+        string relation = string.Empty;
 
-        if (ID == "Mother") { mypanel = "妈妈"; }
-        if (ID == "LeftAunt") { mypanel = "阿姨"; }
-        if (ID == "Father") { mypanel = "爸爸"; }
-        if (ID == "RightAunt") { mypanel = "姑姑"; }
-        if (ID == "RightUncle") { mypanel = "叔叔"; }
-        if (ID == "LeftCousin") { mypanel = "表妹"; }
-        if (ID == "Sister") { mypanel = "妹妹"; }
-        if (ID == "Brother") { mypanel = "哥哥"; }
-        if (ID == "FatherGrandpa") { mypanel = "爷爷"; }
-        if (ID == "FatherGrandma") { mypanel = "奶奶"; }
-        if (ID == "MotherGrandpa") { mypanel = "外公"; }
-        if (ID == "MotherGrandma") { mypanel = "外婆"; }
-        if (ID == "RightCousin") { mypanel = "表哥"; }
+        if (ID == "Mother") { relation = "妈妈"; }
+        if (ID == "LeftAunt") { relation = "阿姨"; }
+        if (ID == "Father") { relation = "爸爸"; }
+        if (ID == "RightAunt") { relation = "姑姑"; }
+        if (ID == "RightUncle") { relation = "叔叔"; }
+        if (ID == "LeftCousin") { relation = "表妹"; }
+        if (ID == "Sister") { relation = "妹妹"; }
+        if (ID == "Brother") { relation = "哥哥"; }
+        if (ID == "FatherGrandpa") { relation = "爷爷"; }
+        if (ID == "FatherGrandma") { relation = "奶奶"; }
+        if (ID == "MotherGrandpa") { relation = "外公"; }
+        if (ID == "MotherGrandma") { relation = "外婆"; }
+        if (ID == "RightCousin") { relation = "表哥"; }
 
         // Returns an empty string if the key is absent. Callers reach this only through listeners
         // added when the key existed and was not "null".
-        string temp = PlayerPrefs.GetString(ID);
+        string savedChoice = PlayerPrefs.GetString(ID);
         // Default template: "my" + relation + "likes" + value. For example, with Mother and a
         // saved value V, it becomes 我的妈妈喜欢V。
-        PanelTarget.GetComponentInChildren<Text>().text = "我的" + mypanel + "喜欢" + temp + "。";
+        PanelTarget.GetComponentInChildren<Text>().text = "我的" + relation + "喜欢" + savedChoice + "。";
         // Brother and FatherGrandpa use different sentence patterns. These overwrite the default,
         // so they must stay after the general assignment.
-        if (ID == "Brother") PanelTarget.GetComponentInChildren<Text>().text = "我的" + mypanel + "在" + temp + "。";
-        if (ID == "FatherGrandpa") PanelTarget.GetComponentInChildren<Text>().text = "我的" + mypanel + temp + "了。";
+        if (ID == "Brother") PanelTarget.GetComponentInChildren<Text>().text = "我的" + relation + "在" + savedChoice + "。";
+        if (ID == "FatherGrandpa") PanelTarget.GetComponentInChildren<Text>().text = "我的" + relation + savedChoice + "了。";
 
     }
 
