@@ -160,7 +160,7 @@ public class customiserGenerator : MonoBehaviour
         //Generating Options for Quiz
         foreach (ScenerySet.option option in currentQuestion1.option_parts)
         {
-            bool shouldBreak = false;
+            bool shouldSkip = false;
 
             GameObject opt = (GameObject)Instantiate(Resources.Load("Prefabs/Customisation_OptionPrefab"));
 
@@ -195,13 +195,13 @@ public class customiserGenerator : MonoBehaviour
                 // to the grid and gets no click handler.
                 if (option.text == string.Empty)
                 {
-                    shouldBreak = true;
+                    shouldSkip = true;
                 }
             }
 
-            if (shouldBreak)
+            if (shouldSkip)
             {
-                shouldBreak = false;
+                shouldSkip = false;
                 continue;
             }
 
